@@ -46,6 +46,13 @@ namespace HeightMaker
             set { _camera = value; }
         }
 
+        // The device manager given to InitializeXNARelation, for callers that switch the camera's
+        // projection.
+        public GraphicsDeviceManager GraphicsDeviceManager
+        {
+            get { return _graphicsDeviceManager; }
+        }
+
         public static ModelRenderer Instance
         {
             get

@@ -194,8 +194,8 @@ namespace HeightMaker
         }
 
         /// <summary>
-        /// Uses the last dot anywhere in the string, so a dot in a folder name with no extension on
-        /// the file cuts the path there.
+        /// Removes the text from the last dot only when that dot is after the last slash, so a dot
+        /// in a folder name is kept.
         /// </summary>
         static string TrimExtension(string path)
         {
@@ -204,6 +204,8 @@ namespace HeightMaker
                 int extIndex = path.LastIndexOf(".");
                 int pathLength = path.Length;
 
+                if (extIndex < FindLastSlashInString(path))
+                    return path;
                 return path.Remove(extIndex, pathLength - extIndex); 
             }
             return path;

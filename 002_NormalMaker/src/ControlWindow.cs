@@ -69,6 +69,13 @@ namespace NormalMaker
             this.SobelToNormalRadioButton = new System.Windows.Forms.RadioButton();
             this.SobelIntensityNumericUpDown = new System.Windows.Forms.NumericUpDown();
             this.label9 = new System.Windows.Forms.Label();
+            this.HSV = new System.Windows.Forms.TabPage();
+            this.label10 = new System.Windows.Forms.Label();
+            this.HueShiftNumericUpDown = new System.Windows.Forms.NumericUpDown();
+            this.label11 = new System.Windows.Forms.Label();
+            this.SaturationShiftNumericUpDown = new System.Windows.Forms.NumericUpDown();
+            this.label12 = new System.Windows.Forms.Label();
+            this.ValueShiftNumericUpDown = new System.Windows.Forms.NumericUpDown();
             this.label3 = new System.Windows.Forms.Label();
             this.LoadTextureButton = new System.Windows.Forms.Button();
             this.SaveTextureButton = new System.Windows.Forms.Button();
@@ -91,6 +98,10 @@ namespace NormalMaker
             ((System.ComponentModel.ISupportInitialize)(this.MedianOffsetNumericUpDown)).BeginInit();
             this.Sobel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.SobelIntensityNumericUpDown)).BeginInit();
+            this.HSV.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.HueShiftNumericUpDown)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.SaturationShiftNumericUpDown)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ValueShiftNumericUpDown)).BeginInit();
             this.SuspendLayout();
             // 
             // EffectsComboBox
@@ -115,6 +126,7 @@ namespace NormalMaker
             this.EffectParametersTab.Controls.Add(this.Gamma);
             this.EffectParametersTab.Controls.Add(this.Median);
             this.EffectParametersTab.Controls.Add(this.Sobel);
+            this.EffectParametersTab.Controls.Add(this.HSV);
             this.EffectParametersTab.Location = new System.Drawing.Point(16, 121);
             this.EffectParametersTab.Multiline = true;
             this.EffectParametersTab.Name = "EffectParametersTab";
@@ -516,6 +528,117 @@ namespace NormalMaker
             this.label9.TabIndex = 5;
             this.label9.Text = "Intensity:";
             // 
+            // HSV
+            // 
+            this.HSV.Controls.Add(this.label10);
+            this.HSV.Controls.Add(this.HueShiftNumericUpDown);
+            this.HSV.Controls.Add(this.label11);
+            this.HSV.Controls.Add(this.SaturationShiftNumericUpDown);
+            this.HSV.Controls.Add(this.label12);
+            this.HSV.Controls.Add(this.ValueShiftNumericUpDown);
+            this.HSV.Location = new System.Drawing.Point(4, 22);
+            this.HSV.Name = "HSV";
+            this.HSV.Size = new System.Drawing.Size(360, 163);
+            this.HSV.TabIndex = 8;
+            this.HSV.Text = "HSV";
+            this.HSV.UseVisualStyleBackColor = true;
+            // 
+            // label10
+            // 
+            this.label10.AutoSize = true;
+            this.label10.Location = new System.Drawing.Point(23, 28);
+            this.label10.Name = "label10";
+            this.label10.TabIndex = 0;
+            this.label10.Text = "Hue shift:";
+            // 
+            // HueShiftNumericUpDown
+            // 
+            this.HueShiftNumericUpDown.DecimalPlaces = 2;
+            this.HueShiftNumericUpDown.Increment = new decimal(new int[] {
+            1,
+            0,
+            0,
+            131072});
+            this.HueShiftNumericUpDown.Location = new System.Drawing.Point(120, 26);
+            this.HueShiftNumericUpDown.Maximum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.HueShiftNumericUpDown.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            -2147483648});
+            this.HueShiftNumericUpDown.Name = "HueShiftNumericUpDown";
+            this.HueShiftNumericUpDown.Size = new System.Drawing.Size(120, 20);
+            this.HueShiftNumericUpDown.TabIndex = 1;
+            this.HueShiftNumericUpDown.ValueChanged += new System.EventHandler(this.HueShiftNumericUpDown_ValueChanged);
+            // 
+            // label11
+            // 
+            this.label11.AutoSize = true;
+            this.label11.Location = new System.Drawing.Point(23, 58);
+            this.label11.Name = "label11";
+            this.label11.TabIndex = 2;
+            this.label11.Text = "Saturation shift:";
+            // 
+            // SaturationShiftNumericUpDown
+            // 
+            this.SaturationShiftNumericUpDown.DecimalPlaces = 2;
+            this.SaturationShiftNumericUpDown.Increment = new decimal(new int[] {
+            1,
+            0,
+            0,
+            131072});
+            this.SaturationShiftNumericUpDown.Location = new System.Drawing.Point(120, 56);
+            this.SaturationShiftNumericUpDown.Maximum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.SaturationShiftNumericUpDown.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            -2147483648});
+            this.SaturationShiftNumericUpDown.Name = "SaturationShiftNumericUpDown";
+            this.SaturationShiftNumericUpDown.Size = new System.Drawing.Size(120, 20);
+            this.SaturationShiftNumericUpDown.TabIndex = 3;
+            this.SaturationShiftNumericUpDown.ValueChanged += new System.EventHandler(this.SaturationShiftNumericUpDown_ValueChanged);
+            // 
+            // label12
+            // 
+            this.label12.AutoSize = true;
+            this.label12.Location = new System.Drawing.Point(23, 88);
+            this.label12.Name = "label12";
+            this.label12.TabIndex = 4;
+            this.label12.Text = "Value shift:";
+            // 
+            // ValueShiftNumericUpDown
+            // 
+            this.ValueShiftNumericUpDown.DecimalPlaces = 2;
+            this.ValueShiftNumericUpDown.Increment = new decimal(new int[] {
+            1,
+            0,
+            0,
+            131072});
+            this.ValueShiftNumericUpDown.Location = new System.Drawing.Point(120, 86);
+            this.ValueShiftNumericUpDown.Maximum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.ValueShiftNumericUpDown.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            -2147483648});
+            this.ValueShiftNumericUpDown.Name = "ValueShiftNumericUpDown";
+            this.ValueShiftNumericUpDown.Size = new System.Drawing.Size(120, 20);
+            this.ValueShiftNumericUpDown.TabIndex = 5;
+            this.ValueShiftNumericUpDown.ValueChanged += new System.EventHandler(this.ValueShiftNumericUpDown_ValueChanged);
+            // 
             // label3
             // 
             this.label3.AutoSize = true;
@@ -626,6 +749,11 @@ namespace NormalMaker
             this.Sobel.ResumeLayout(false);
             this.Sobel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.SobelIntensityNumericUpDown)).EndInit();
+            this.HSV.ResumeLayout(false);
+            this.HSV.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.HueShiftNumericUpDown)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.SaturationShiftNumericUpDown)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ValueShiftNumericUpDown)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -668,6 +796,13 @@ namespace NormalMaker
         private System.Windows.Forms.RadioButton SobelToNormalRadioButton;
         private System.Windows.Forms.NumericUpDown SobelIntensityNumericUpDown;
         private System.Windows.Forms.Label label9;
+        private System.Windows.Forms.TabPage HSV;
+        private System.Windows.Forms.Label label10;
+        private System.Windows.Forms.NumericUpDown HueShiftNumericUpDown;
+        private System.Windows.Forms.Label label11;
+        private System.Windows.Forms.NumericUpDown SaturationShiftNumericUpDown;
+        private System.Windows.Forms.Label label12;
+        private System.Windows.Forms.NumericUpDown ValueShiftNumericUpDown;
     }
     public partial class ControlWindow : Form
     {
@@ -741,10 +876,16 @@ namespace NormalMaker
 
             DialogResult result = ofd.ShowDialog();
 
-            if (result == DialogResult.OK)
-            {
-                string fileToLoad = ofd.FileName;
+            LoadTexture(result == DialogResult.OK ? ofd.FileName : null);
+        }
 
+        /// <summary>
+        /// The load itself, apart from the dialog; a null file name keeps the working texture.
+        /// </summary>
+        internal void LoadTexture(string fileToLoad)
+        {
+            if (fileToLoad != null)
+            {
                 EffectRenderer.Instance.WorkingTexture =
                        RuntimeTextureLoader.LoadTexture(fileToLoad, _game.GraphicsDevice);
             }
@@ -1026,6 +1167,33 @@ namespace NormalMaker
                     EffectRenderer.Instance.UpdateDisplayTexture();
                 }
             }
+        }
+
+        private void HueShiftNumericUpDown_ValueChanged(object sender, EventArgs e)
+        {
+            ((HSVEffectWrapper)EffectRenderer.Instance.Effects["HSV"]).HueShift
+                = (float)HueShiftNumericUpDown.Value;
+
+            if (EffectRenderer.Instance.CurrentEffect.GetName() == "HSV")
+            { EffectRenderer.Instance.UpdateDisplayTexture(); }
+        }
+
+        private void SaturationShiftNumericUpDown_ValueChanged(object sender, EventArgs e)
+        {
+            ((HSVEffectWrapper)EffectRenderer.Instance.Effects["HSV"]).SaturationShift
+                = (float)SaturationShiftNumericUpDown.Value;
+
+            if (EffectRenderer.Instance.CurrentEffect.GetName() == "HSV")
+            { EffectRenderer.Instance.UpdateDisplayTexture(); }
+        }
+
+        private void ValueShiftNumericUpDown_ValueChanged(object sender, EventArgs e)
+        {
+            ((HSVEffectWrapper)EffectRenderer.Instance.Effects["HSV"]).ValueShift
+                = (float)ValueShiftNumericUpDown.Value;
+
+            if (EffectRenderer.Instance.CurrentEffect.GetName() == "HSV")
+            { EffectRenderer.Instance.UpdateDisplayTexture(); }
         }
     }
 }

@@ -6,21 +6,6 @@ using Microsoft.Xna.Framework.Content;
 
 namespace NormalMaker
 {
-    public enum DrawnTexture
-    {
-        Working,
-        Original,
-        Display
-    }
-
-    public enum RT
-    {
-        prim,
-        sec,
-        tri,
-        cetiri
-    }
-
     /// <summary>
     /// Singleton that owns the XNA device handles, the loaded effects and four render targets sized
     /// to the loaded image; InitializeXNARelation must run before any effect is applied.
@@ -211,6 +196,7 @@ namespace NormalMaker
             effects.Add("Gamma", new GammaEffectWrapper("Gamma", _contentManager.Load<Effect>("Content/Effects/Gamma")));
             effects.Add("Median", new MedianEffectWrapper("Median", _contentManager.Load<Effect>("Content/Effects/Median")));
             effects.Add("Sobel", new SobelEffectWrapper("Sobel", _contentManager.Load<Effect>("Content/Effects/Sobel")));
+            effects.Add("HSV", new HSVEffectWrapper("HSV", _contentManager.Load<Effect>("Content/Effects/HSVtoRGB"), _contentManager.Load<Effect>("Content/Effects/RGBtoHSV")));
         }
 
         public Texture2D CopyTexture(Texture2D source)
