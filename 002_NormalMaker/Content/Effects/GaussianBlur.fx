@@ -30,15 +30,14 @@ VertexOut VS(float4 position : POSITION0, float2 texCoord : TEXCOORD0)
     return output;
 }
 
-#define SAMPLE_COUNT 15
-
-float SampleWeights[SAMPLE_COUNT];
-float2 SampleOffsets[SAMPLE_COUNT];
+// The wrapper reads the tap count from the arrays' size.
+float SampleWeights[15];
+float2 SampleOffsets[15];
 
 float4 PS(float2 uv : TEXCOORD0) : COLOR0
 {
     float4 color = SampleWeights[0] * tex2D(SrcSampler, uv);
-    for (int i = 1; i < SAMPLE_COUNT; i++)
+    for (int i = 1; i < 15; i++)
     {
         color += SampleWeights[i] * (tex2D(SrcSampler, uv + SampleOffsets[i]) + tex2D(SrcSampler, uv - SampleOffsets[i]));
     }
