@@ -203,14 +203,13 @@ public class HeightMakerTests
         app.Control<Button>("SetOutputSizeButton").PerformClick();
         string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "my.maps");
 
+        // A name without extension, as a save dialog may give, gets ".png" in the dotted folder.
+        app.Form.SaveHeightMap(Path.Combine(folder, "height"));
         app.Form.SaveHeightMap(Path.Combine(folder, "height.png"));
-        app.Form.SaveHeightMap(Path.Combine(folder, "height.png"));
-        app.Form.SaveHeightMap(Path.Combine(folder, "plain"));
 
         string[] files = Directory.GetFiles(folder).Select(Path.GetFileName).ToArray();
-        Assert.Equal(3, files.Length);
+        Assert.Equal(2, files.Length);
         Assert.Contains("height.png", files);
-        Assert.Contains("plain.png", files);
         Assert.Single(files, f => System.Text.RegularExpressions.Regex.IsMatch(f, @"^height\d+\.png$"));
         using (Image image = Image.FromFile(Path.Combine(folder, "height.png")))
         {
