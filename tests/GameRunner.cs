@@ -2,6 +2,9 @@ using System;
 using System.Windows.Forms;
 using Microsoft.Xna.Framework;
 
+// Both programs' forms measure fonts through libgdiplus, which crashes when two threads do so at once.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 static class GameRunner
 {
     /// <summary>
