@@ -98,15 +98,13 @@ namespace HeightMaker
         {
             isRefreshing_DontTrigger = true;
 
-            foreach (Control control in ModelGroupBox.Controls)
+            foreach (GroupBox groupBox in new[] { ModelGroupBox, CameraGroupBox })
             {
-                foreach (Binding binding in control.DataBindings)
-                    binding.ReadValue();
-            }
-            foreach (Control control in CameraGroupBox.Controls)
-            {
-                foreach (Binding binding in control.DataBindings)
-                    binding.ReadValue();
+                foreach (Control control in groupBox.Controls)
+                {
+                    foreach (Binding binding in control.DataBindings)
+                        binding.ReadValue();
+                }
             }
 
             isRefreshing_DontTrigger = false;
@@ -211,35 +209,24 @@ namespace HeightMaker
 
         private void FitFromAboveButton_Click(object sender, EventArgs e)
         {
-            if (ModelRenderer.Instance.CurrentModel != null)
-            {
-                ModelRenderer.Instance.FitModelFromAbove();
-                UpdateAfterFit();
-            }
-            else
-            {
-                MessageBox.Show("There is no loaded model!", "Fit model error");
-            }
+            FitModel(ModelRenderer.Instance.FitModelFromAbove);
         }
 
         private void FitFrontButton_Click(object sender, EventArgs e)
         {
-            if (ModelRenderer.Instance.CurrentModel != null)
-            {
-                ModelRenderer.Instance.FitModelFront();
-                UpdateAfterFit();
-            }
-            else
-            {
-                MessageBox.Show("There is no loaded model!", "Fit model error");
-            }
+            FitModel(ModelRenderer.Instance.FitModelFront);
         }
 
         private void FitAnyAngleButton_Click(object sender, EventArgs e)
         {
+            FitModel(ModelRenderer.Instance.FitModelAnyAngle);
+        }
+
+        private void FitModel(Action fit)
+        {
             if (ModelRenderer.Instance.CurrentModel != null)
             {
-                ModelRenderer.Instance.FitModelAnyAngle();
+                fit();
                 UpdateAfterFit();
             }
             else
