@@ -94,6 +94,16 @@ public class HeightMakerTests
     }
 
     [Fact]
+    public void LoadModel_ReadsSixteenBitIndicesAbove32767()
+    {
+        string vertices = string.Concat(Enumerable.Repeat("v 0 0 0\n", 32768));
+        app.Form.LoadModelFile(HeightMakerFixture.WriteModel(vertices + "v 4 0 0\nv 0 3 0\nf 1 32769 32770\n"));
+
+        Assert.Equal(new Vector3(0, 3, 0), Renderer.CurrentModel.vertexPositionColors[2].Position);
+        Assert.Equal(XnaColor.White, Renderer.CurrentModel.vertexPositionColors[2].Color);
+    }
+
+    [Fact]
     public void ContentBuilder_FileThatDoesNotImport_GivesErrorsNamingIt()
     {
         string path = HeightMakerFixture.WriteModel("v 0 0 0\nf 1 2 3\n");
@@ -203,9 +213,10 @@ public class HeightMakerTests
         app.Control<Button>("SetOutputSizeButton").PerformClick();
         string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "my.maps");
 
-        // A name without extension, as a save dialog may give, gets ".png" in the dotted folder.
-        app.Form.SaveHeightMap(Path.Combine(folder, "height"));
+        // A name without extension, as a save dialog may give, is numbered when its ".png" name
+        // is taken, and stays in the dotted folder.
         app.Form.SaveHeightMap(Path.Combine(folder, "height.png"));
+        app.Form.SaveHeightMap(Path.Combine(folder, "height"));
 
         string[] files = Directory.GetFiles(folder).Select(Path.GetFileName).ToArray();
         Assert.Equal(2, files.Length);

@@ -143,6 +143,11 @@ public class NormalMakerTests
         Assert.Equal(-255f, normal.NormalIntensity);
         app.Control<NumericUpDown>("NormalIntensityNumericUpDown").Value = 12m;
         Assert.Equal(12f, normal.NormalIntensity);
+
+        // Stepping gamma down to zero crosses over to the negative of the last value.
+        app.Control<NumericUpDown>("GammaNumericUpDown").Value = 0.1m;
+        app.Control<NumericUpDown>("GammaNumericUpDown").Value = 0m;
+        Assert.Equal(-0.1f, ((GammaEffectWrapper)Renderer.Effects["Gamma"]).Gamma, 5);
     }
 
     [Fact]
@@ -152,8 +157,13 @@ public class NormalMakerTests
         ChooseEffect("Invert");
 
         Texture2D display = Renderer.DisplayTexture;
+        Texture2D loaded = Renderer.OriginalTexture;
         app.Control<Button>("ApplyEffectButton").PerformClick();
         Assert.Same(display, Renderer.WorkingTexture);
+
+        // A cancelled load dialog keeps the loaded image as the original.
+        app.Window.LoadTexture(null);
+        Assert.Same(loaded, Renderer.OriginalTexture);
 
         app.Control<Button>("RestoreOriginalTextureButton").PerformClick();
         Assert.Same(Renderer.OriginalTexture, Renderer.WorkingTexture);
@@ -177,7 +187,8 @@ public class NormalMakerTests
         string path = Path.Combine(folder, "result.png");
 
         RuntimeTextureLoader.SaveTextureAtSpecified(path, Renderer.DisplayTexture);
-        RuntimeTextureLoader.SaveTextureAtSpecified(path, Renderer.DisplayTexture);
+        // Another extension is saved as ".png", so it is numbered too.
+        RuntimeTextureLoader.SaveTextureAtSpecified(Path.ChangeExtension(path, ".jpg"), Renderer.DisplayTexture);
 
         string[] files = Directory.GetFiles(folder).Select(Path.GetFileName).ToArray();
         Assert.Equal(2, files.Length);

@@ -137,6 +137,9 @@ namespace HeightMaker
             }
 
             this._currentRenderTargetSize = new Point(size.X, size.Y);
+            // The targets of the old size are released before they are replaced.
+            this._primaryRenderTarget?.Dispose();
+            this._secondaryRenderTarget?.Dispose();
             this._primaryRenderTarget = new RenderTarget2D(this._graphicsDeviceManager.GraphicsDevice, this._currentRenderTargetSize.X, this._currentRenderTargetSize.Y, false, this._graphicsDeviceManager.GraphicsDevice.DisplayMode.Format, DepthFormat.Depth24Stencil8);
             this._secondaryRenderTarget = new RenderTarget2D(this._graphicsDeviceManager.GraphicsDevice, this._currentRenderTargetSize.X, this._currentRenderTargetSize.Y, false, this._graphicsDeviceManager.GraphicsDevice.DisplayMode.Format, DepthFormat.Depth24Stencil8);
         }
@@ -144,7 +147,7 @@ namespace HeightMaker
         // Render models into a use able texture
         public Texture2D RenderModel(ModelWrapper model, Texture2D srcTexture)
         {
-            this.basicEffect.World = CurrentModel.worldMatrix;
+            this.basicEffect.World = model.worldMatrix;
             this.basicEffect.View = Camera.viewMatrix;
             this.basicEffect.Projection = Camera.projectionMatrix;
 
@@ -211,9 +214,9 @@ namespace HeightMaker
         }       
 
         /// <summary>
-        /// Intended to size the back buffer to the display height while keeping the texture's
-        /// aspect ratio. For example, 4000x2000 on 1920x1080 gives X = 1080*4000/2000 = 2160, and
-        /// then Y = 2160*2000/4000 = 1080.
+        /// Sizes the back buffer to the display height while keeping the texture's aspect ratio,
+        /// or to the display width when the texture is wider. For example, 4000x2000 on 1920x1080
+        /// gives X = min(1920, 1080*4000/2000) = 1920, and then Y = 1920*2000/4000 = 960.
         /// </summary>
         public void SetBackBufferToFitScaledTextureFully(Texture2D textureToSize)
         {
@@ -228,7 +231,7 @@ namespace HeightMaker
                 return;
             }
 
-            displaySize.X = displaySize.Y * texSize.X / texSize.Y;
+            displaySize.X = Math.Min(displaySize.X, displaySize.Y * texSize.X / texSize.Y);
             displaySize.Y = displaySize.X * texSize.Y / texSize.X;
 
             texSize = displaySize;
@@ -457,9 +460,9 @@ namespace HeightMaker
             Vector3 extremes = extremeMax - extremeMin;
             float maxExtremeSize = extremes.X > extremes.Y ? (extremes.X > extremes.Z ? extremes.X : extremes.Z) : (extremes.Y > extremes.Z ? extremes.Y : extremes.Z);
 
-            float fitScale = minScreenSize / maxExtremeSize;
+            float fitScale = minScreenSize / maxExtremeSize * (1 - extraSpace);
 
-            CurrentModel.scale = new Vector3(fitScale * (1 - extraSpace));
+            CurrentModel.scale = new Vector3(fitScale);
             
             // Places the camera on its own Z axis at the model's scaled near bound, rotated back
             // into world space.
@@ -576,6 +579,10 @@ namespace HeightMaker
             // Generate a grey color for every vertex, by its depth as seen from the camera
             CurrentModel.colors = new System.Collections.Generic.List<Color>();            
             float depth = depthVect.Z - extremeMax.Z;
+            // A model flat to the camera has no range to divide by; all its vertices take the
+            // lowest colour.
+            if (depth == 0)
+                depth = 1;
             float z;
             Vector3 cVector;
             for (int i = 0; i < CurrentModel.vertices.Count; i++)

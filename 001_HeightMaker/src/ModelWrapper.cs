@@ -208,6 +208,9 @@ namespace HeightMaker
             Vector3 white;            
 
             float depth = this.ExtremeMax.Y - this.ExtremeMin.Y;
+            // A flat model has no range to divide by; all its vertices take the lowest colour.
+            if (depth == 0)
+                depth = 1;
 
             /// Setup width height gradient gray
             for (int i = 0; i < vertices.Count; i++)
@@ -228,6 +231,9 @@ namespace HeightMaker
             Vector3 white;            
 
             float depth = this.ExtremeMax.Z - this.ExtremeMin.Z;
+            // A flat model has no range to divide by; all its vertices take the lowest colour.
+            if (depth == 0)
+                depth = 1;
 
             /// Setup width height gradient gray
             for (int i = 0; i < vertices.Count; i++)

@@ -40,8 +40,7 @@ namespace HeightMaker
                 {
                     if (!CreateNonExistingDirectory(savePath))
                     {
-                      // This only prompts; PureSaveTexture below still runs with the original
-                      // path.
+                      // Yes saves at the default folder instead of at the original path.
                       result=  MessageBox.Show("Saving texture to path: " + savePath + " failed.\nSave to default directory (" + defaultDirectoryPath + ") ?",
                           "Texture Saving",MessageBoxButtons.YesNo);
 
@@ -49,15 +48,11 @@ namespace HeightMaker
                       {
                           SaveTextureAtDefault(textureToSave);
                       }
-                      else
-                      {
-                          return;
-                      }
+                      return;
                     }
                 }
 
-                // Reached when the folder exists or was created, and also after the Yes branch
-                // above.
+                // Reached when the folder exists or was created.
                 PureSaveTexture(savePath, textureToSave);
             }
             catch(Exception e)
@@ -74,13 +69,13 @@ namespace HeightMaker
         }
 
         /// <summary>
-        /// Writes the texture as PNG. When savePath already names a file, a number is inserted
-        /// before ".png" so earlier files are kept, e.g. "out.png" with the counter at 3 becomes
-        /// "out3.png" if that name is free.
+        /// Writes the texture as PNG. When savePath, or the .png name it would be saved under,
+        /// already names a file, a number is inserted before ".png" so earlier files are kept,
+        /// e.g. "out.png" with the counter at 3 becomes "out3.png" if that name is free.
         /// </summary>
         static void PureSaveTexture(string savePath,Texture2D textureToSave)
         {
-            if (File.Exists(savePath))
+            if (File.Exists(savePath) || File.Exists(CheckAddExtension(savePath)))
             {
                 // Everything from the last dot onward is dropped before the number is added.
                 savePath = TrimExtension(savePath);
@@ -98,8 +93,8 @@ namespace HeightMaker
 
                 stream = File.OpenWrite(savePath);
             }
-            textureToSave.SaveAsPng(stream, textureToSave.Width, textureToSave.Height);
-            stream.Dispose();
+            using (stream)
+                textureToSave.SaveAsPng(stream, textureToSave.Width, textureToSave.Height);
 
             // Moves past the number just used, so the next save starts one higher even when no
             // clash occurred.
@@ -127,11 +122,10 @@ namespace HeightMaker
                     return; 
                 }
             }
-            // The message is shown before the write, so it appears even if the write then fails.
-            MessageBox.Show("Texture saved in default directory:\n"+defaultDirectoryPath, "Texture Saving", MessageBoxButtons.OK);
             PureSaveTexture(defaultDirectoryPath+defaultName,textureToSave);
+            MessageBox.Show("Texture saved in default directory:\n"+defaultDirectoryPath, "Texture Saving", MessageBoxButtons.OK);
             }
-            catch (Exception e) { }
+            catch (Exception e) { MessageBox.Show("Saving texture to default directory (" + defaultDirectoryPath + ") failed.", "Texture Saving", MessageBoxButtons.OK); }
         }
 
         /// <summary>

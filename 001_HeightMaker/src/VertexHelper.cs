@@ -226,7 +226,7 @@ namespace HeightMaker
                 throw new Exception("Model uses 32-bit indices, which are not supported.");
             }
 
-            short[] indicesDefinition = new short[meshPart.PrimitiveCount * 3];
+            ushort[] indicesDefinition = new ushort[meshPart.PrimitiveCount * 3];
             // The start offset is in bytes; times 2 because each 16-bit index is 2 bytes.
             meshPart.IndexBuffer.GetData(
                 meshPart.StartIndex * 2, indicesDefinition, 0, meshPart.PrimitiveCount * 3);
@@ -268,8 +268,7 @@ namespace HeightMaker
                 }
             }
 
-            // Unlike position, normals and texture coordinates are not checked after the search;
-            // if none matches, the default element with offset 0 is used.
+            // Normals and texture coordinates are checked with the position after the search.
             VertexElement normalElement = new VertexElement();
 
             foreach (VertexElement element in elements)
@@ -297,7 +296,9 @@ namespace HeightMaker
             }
 
             if (vertexPositionElement.VertexElementUsage != VertexElementUsage.Position
-                || vertexPositionElement.VertexElementFormat != VertexElementFormat.Vector3)
+                || vertexPositionElement.VertexElementFormat != VertexElementFormat.Vector3
+                || normalElement.VertexElementUsage != VertexElementUsage.Normal
+                || texCoordElement.VertexElementUsage != VertexElementUsage.TextureCoordinate)
             {
                 throw new Exception("Model uses unsupported vertex format!");
             }
@@ -315,12 +316,17 @@ namespace HeightMaker
             vertices.AddRange(verts);
 
             Vector3[] normalsArray = new Vector3[meshPart.NumVertices];
-            // Normals are read untransformed, so they stay in model space while positions are
-            // moved to world space.
+            // Normals are turned into world space like the positions, and kept unit length.
             meshPart.VertexBuffer.GetData(
                 (meshPart.VertexOffset * declaration.VertexStride)
                 + normalElement.Offset, normalsArray, 0, meshPart.NumVertices,
                 declaration.VertexStride);
+
+            for (int i = 0; i != normalsArray.Length; ++i)
+            {
+                Vector3.TransformNormal(ref normalsArray[i], ref transform, out normalsArray[i]);
+                normalsArray[i].Normalize();
+            }
 
             normals.AddRange(normalsArray);
 
@@ -337,7 +343,7 @@ namespace HeightMaker
                 throw new Exception("Model uses 32-bit indices, which are not supported.");
             }
 
-            short[] indicesDefinition = new short[meshPart.PrimitiveCount * 3];
+            ushort[] indicesDefinition = new ushort[meshPart.PrimitiveCount * 3];
             meshPart.IndexBuffer.GetData(
                 meshPart.StartIndex * 2, indicesDefinition, 0, meshPart.PrimitiveCount * 3);
 
@@ -457,8 +463,9 @@ namespace HeightMaker
             Vector3 bitangent;
             float den = (texEdge1.X * texEdge2.Y) - (texEdge1.Y * texEdge2.X);
             // A near-zero determinant means the texture coordinates are degenerate, e.g. all three
-            // equal or in one line, so fixed axes are used to avoid dividing by zero.
-            if ((float)Math.Abs(den) < 0.000001f)
+            // equal or in one line, so fixed axes are used to avoid dividing by zero. Two equal
+            // corners give a zero edge, which normalizes to NaN, so NaN counts as degenerate too.
+            if ((float)Math.Abs(den) < 0.000001f || float.IsNaN(den))
             {
                 tan = Vector3.UnitX;
                 bitangent = Vector3.UnitY;

@@ -890,9 +890,10 @@ namespace NormalMaker
                        RuntimeTextureLoader.LoadTexture(fileToLoad, _game.GraphicsDevice);
             }
 
-            // Only a texture that passes the validity check replaces Original, Temp and Display.
-            // After a successful load, all four references point at the same texture object.
-            if (RuntimeTextureLoader.isTextureValid(EffectRenderer.Instance.WorkingTexture))
+            // Only a newly loaded texture that passes the validity check replaces Original, Temp
+            // and Display. After a successful load, all four references point at the same texture
+            // object.
+            if (fileToLoad != null && RuntimeTextureLoader.isTextureValid(EffectRenderer.Instance.WorkingTexture))
             {
                 EffectRenderer.Instance.OriginalTexture = EffectRenderer.Instance.WorkingTexture;
 
@@ -1082,9 +1083,10 @@ namespace NormalMaker
             float displayedGamma = (float)GammaNumericUpDown.Value;
             float prevGamma = ((GammaEffectWrapper)EffectRenderer.Instance.Effects["Gamma"]).Gamma;
 
+            // Gamma zero is stepped over: the value crosses to the other side of the last one.
             if( System.Math.Abs(displayedGamma) < 0.01 )
             {
-                displayedGamma = -displayedGamma;
+                displayedGamma = -prevGamma;
             }
 
             ((GammaEffectWrapper)EffectRenderer.Instance.Effects["Gamma"]).Gamma = 

@@ -234,6 +234,12 @@ namespace NormalMaker
             // DrawBaseQuad reads this value.
             _currentRenderTargetSize = new Point(textureToSize.Width, textureToSize.Height);
 
+            // The targets of the previous image are released before they are replaced.
+            _primaryRenderTarget?.Dispose();
+            _secondaryRenderTarget?.Dispose();
+            _RenderTarget3?.Dispose();
+            _RenderTarget4?.Dispose();
+
             // PreserveContents keeps each target's pixels after it is unbound, which is needed
             // because targets are returned and later read as textures.
             _primaryRenderTarget = new RenderTarget2D(_graphicsDeviceManager.GraphicsDevice, _currentRenderTargetSize.X, _currentRenderTargetSize.Y, false, _graphicsDeviceManager.GraphicsDevice.DisplayMode.Format, DepthFormat.Depth24, 0, RenderTargetUsage.PreserveContents);
@@ -374,9 +380,9 @@ namespace NormalMaker
             }
 
             // Fits the height to the display and derives the width from the image aspect ratio,
-            // e.g. 4000 by 2000 on 1920 by 1080 gives 2160 by 1080; the width can still exceed the
-            // display.
-            availableSize.X = availableSize.Y * resultScale.X / resultScale.Y;
+            // or fits the width when that is wider than the display, e.g. 4000 by 2000 on 1920 by
+            // 1080 gives 1920 by 960.
+            availableSize.X = Math.Min(availableSize.X, availableSize.Y * resultScale.X / resultScale.Y);
             availableSize.Y = availableSize.X * resultScale.Y / resultScale.X;
             resultScale = availableSize;
             SetBackBufferToPointSize(resultScale);

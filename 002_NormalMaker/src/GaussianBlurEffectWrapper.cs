@@ -112,13 +112,13 @@ namespace NormalMaker
             for (int i = 0; i < sampleCount - 1; i++)
             {
                 // Store weights for the positive and negative taps.
-                float weight = ComputeGaussian(i + 2, blurRadius);
+                float weight = ComputeGaussian(i + 1, blurRadius);
 
                 sampleWeights[i + 1] = weight;
                 
                 totalWeights += weight * 2;
 
-                // Offsets grow one step per tap in the positive direction only.
+                // Offsets grow one step per tap; the effect samples each at +delta and -delta.
                 Vector2 delta = new Vector2(dx, dy) * (i + 1);
 
                 // Store texture coordinate offsets for the positive and negative taps.

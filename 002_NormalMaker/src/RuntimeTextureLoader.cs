@@ -45,12 +45,10 @@ namespace NormalMaker
                     {
                         dialogResult = MessageBox.Show("Saving texture to path: " + savePath + " failed.\nSave to default directory (" + defaultDirectoryPath + ") ?", "Texture Saving", MessageBoxButtons.YesNo);
                         success = (dialogResult == DialogResult.Yes);
-                        // Choosing Yes saves at the default folder, then still falls through to
-                        // the save at savePath below.
+                        // Choosing Yes saves at the default folder instead of at savePath.
                         if (success)
                             SaveTextureAtDefault(textureToSave);
-                        else
-                            return;
+                        return;
                     }
                 }
 
@@ -73,8 +71,8 @@ namespace NormalMaker
         /// </summary>
         private static void PureSaveTexture(string savePath, Texture2D textureToSave)
         {
-            //Check if given name already exists
-            if (File.Exists(savePath))
+            //Check if given name, or the .png name it would be saved under, already exists
+            if (File.Exists(savePath) || File.Exists(CheckAddExtension(savePath)))
             {
                 //Remove extension to add a number before the extension
                 savePath = TrimExtension(savePath);
@@ -95,15 +93,15 @@ namespace NormalMaker
                 stream = File.OpenWrite(savePath); 
             }
 
-            textureToSave.SaveAsPng(stream, textureToSave.Width, textureToSave.Height);
-            stream.Dispose();
+            using (stream)
+                textureToSave.SaveAsPng(stream, textureToSave.Width, textureToSave.Height);
             // Bumped after every save, so numbering advances even when the plain name was used.
             file_number_counter++;
         }
 
         /// <summary>
         /// Saves under the default folder, creating it first; creation failure returns silently and
-        /// other errors are swallowed.
+        /// a failed write is reported.
         /// </summary>
         public static void SaveTextureAtDefault(Texture2D textureToSave)
         {
@@ -127,13 +125,13 @@ namespace NormalMaker
                     }
                 }
 
-                // Shown before the write happens, so it appears even if the write then fails.
-                MessageBox.Show("Texture saved in default directory:\n" + defaultDirectoryPath, "Texture Saving", MessageBoxButtons.OK);
-
                 PureSaveTexture(defaultDirectoryPath + defaultName, textureToSave);
+
+                MessageBox.Show("Texture saved in default directory:\n" + defaultDirectoryPath, "Texture Saving", MessageBoxButtons.OK);
             }
             catch (Exception e)
             {
+                MessageBox.Show("Saving texture to default directory (" + defaultDirectoryPath + ") failed.", "Texture Saving", MessageBoxButtons.OK);
             }
         }
 

@@ -255,6 +255,13 @@ namespace Microsoft.Xna.Framework.Graphics
             : base(graphicsDevice, width, height)
         {
         }
+
+        /// <summary>
+        /// Does nothing: this stand-in holds no device memory, its pixels go with the object.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 
     /// <summary>

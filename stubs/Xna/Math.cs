@@ -104,6 +104,14 @@ namespace Microsoft.Xna.Framework
             result = Transform(position, matrix);
         }
 
+        /// <summary>
+        /// Applies the matrix without its translation, as for a direction.
+        /// </summary>
+        public static void TransformNormal(ref Vector3 normal, ref Matrix matrix, out Vector3 result)
+        {
+            result = FromNumerics(Num.Vector3.TransformNormal(normal.ToNumerics(), matrix.ToNumerics()));
+        }
+
         public static Vector3 operator +(Vector3 a, Vector3 b)
         {
             return new Vector3(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
