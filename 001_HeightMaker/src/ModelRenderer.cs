@@ -541,8 +541,8 @@ namespace HeightMaker
 
             /// These are the last functions and variables fitting a model size to be fully visible on screen
             float positionX = -(extremeMin.X + extremeMax.X) / 2 * scaleWithExtraSpace;
-            float positionZ = -(extremeMin.Y + extremeMax.Y) / 2 * scaleWithExtraSpace;
-            CurrentModel.position = (Matrix.CreateTranslation(new Vector3(positionX, positionZ, 0)) * cameraRot).Translation;
+            float positionY = -(extremeMin.Y + extremeMax.Y) / 2 * scaleWithExtraSpace;
+            CurrentModel.position = (Matrix.CreateTranslation(new Vector3(positionX, positionY, 0)) * cameraRot).Translation;
             
         }
                 
@@ -554,8 +554,8 @@ namespace HeightMaker
             Matrix cameraInvRot = Matrix.Invert(cameraRot);
 
             
-            Vector3 extremeMax = (Matrix.CreateTranslation(CurrentModel.vertices[0]) * CurrentModel.worldMatrix * cameraInvRot).Translation;
-            Vector3 depthVect = (Matrix.CreateTranslation(CurrentModel.vertices[0]) * CurrentModel.worldMatrix * cameraInvRot).Translation;
+            Vector3 minDepthVect = (Matrix.CreateTranslation(CurrentModel.vertices[0]) * CurrentModel.worldMatrix * cameraInvRot).Translation;
+            Vector3 maxDepthVect = (Matrix.CreateTranslation(CurrentModel.vertices[0]) * CurrentModel.worldMatrix * cameraInvRot).Translation;
             Vector3 tmpVertVect;
             
             // Get rotations relative to the camera
@@ -564,21 +564,20 @@ namespace HeightMaker
                 tmpVertVect = (Matrix.CreateTranslation(concreteVert) * CurrentModel.worldMatrix * cameraInvRot).Translation;
 
 
-                // In this method extremeMax holds the minimum Z, and depthVect holds the maximum.
-                if (tmpVertVect.Z < extremeMax.Z)
+                if (tmpVertVect.Z < minDepthVect.Z)
                 {
-                    extremeMax.Z = tmpVertVect.Z;
+                    minDepthVect.Z = tmpVertVect.Z;
                 }
-                if (tmpVertVect.Z > depthVect.Z)
+                if (tmpVertVect.Z > maxDepthVect.Z)
                 {
-                    depthVect.Z = tmpVertVect.Z;
+                    maxDepthVect.Z = tmpVertVect.Z;
                 }
             }
 
 
             // Generate a grey color for every vertex, by its depth as seen from the camera
             CurrentModel.colors = new System.Collections.Generic.List<Color>();            
-            float depth = depthVect.Z - extremeMax.Z;
+            float depth = maxDepthVect.Z - minDepthVect.Z;
             // A model flat to the camera has no range to divide by; all its vertices take the
             // lowest colour.
             if (depth == 0)
@@ -588,7 +587,7 @@ namespace HeightMaker
             for (int i = 0; i < CurrentModel.vertices.Count; i++)
             {
                 cVector = (Matrix.CreateTranslation(CurrentModel.vertices[i]) * CurrentModel.worldMatrix * cameraInvRot).Translation;
-                z = (cVector.Z - extremeMax.Z) / depth;
+                z = (cVector.Z - minDepthVect.Z) / depth;
                 cVector = new Vector3(z);
                 CurrentModel.colors.Add(new Color(cVector));
             }

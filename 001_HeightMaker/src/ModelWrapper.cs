@@ -164,12 +164,12 @@ namespace HeightMaker
         // Basic function used within projecting verticals
         public List<Vector3> changedWorldVertsWithoutDuplicates()
         {
-            List<Vector3> lVelVector = new List<Vector3>();
+            List<Vector3> movedVertices = new List<Vector3>();
             foreach (Vector3 vect in this.verticesWithoutDuplicates)
             {
-                lVelVector.Add(vect + position);
+                movedVertices.Add(vect + position);
             }
-            return lVelVector;
+            return movedVertices;
         }
 
         // Normalizes vertices by scaling them down, for instance if you want to convert from feet to meters
@@ -215,7 +215,7 @@ namespace HeightMaker
             /// Setup width height gradient gray
             for (int i = 0; i < vertices.Count; i++)
             {
-                float z = (float)(vertices[i].Y - ExtremeMin.Y) / depth;
+                float z = (vertices[i].Y - ExtremeMin.Y) / depth;
                 white = new Vector3(z);
                 colors.Add(new Color(white));
             }   
@@ -238,7 +238,7 @@ namespace HeightMaker
             /// Setup width height gradient gray
             for (int i = 0; i < vertices.Count; i++)
             {
-                float z = (float)(vertices[i].Z - ExtremeMin.Z) / depth;
+                float z = (vertices[i].Z - ExtremeMin.Z) / depth;
                 white = new Vector3(z);
                 colors.Add(new Color(white));
             }   
