@@ -80,12 +80,12 @@ namespace HeightMaker
                 // Everything from the last dot onward is dropped before the number is added.
                 savePath = TrimExtension(savePath);
 
-                while (File.Exists(savePath + file_number_counter.ToString() + ".png"))
+                while (File.Exists(savePath + file_number_counter + ".png"))
                 {
                     file_number_counter++;
                 }
 
-                stream = File.OpenWrite(savePath + file_number_counter.ToString() + ".png");
+                stream = File.OpenWrite(savePath + file_number_counter + ".png");
             }
             else
             {

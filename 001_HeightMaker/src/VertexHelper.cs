@@ -159,8 +159,7 @@ namespace HeightMaker
         public static Matrix GetAbsoluteTransform(ModelBone bone)
         {
             if (bone == null) return Matrix.Identity;
-            Matrix mat = bone.Transform * GetAbsoluteTransform(bone.Parent);
-            return mat;
+            return bone.Transform * GetAbsoluteTransform(bone.Parent);
         }
 
         public static void ExtractModelMeshData(ModelMesh mesh, ref Matrix transform,
@@ -465,7 +464,7 @@ namespace HeightMaker
             // A near-zero determinant means the texture coordinates are degenerate, e.g. all three
             // equal or in one line, so fixed axes are used to avoid dividing by zero. Two equal
             // corners give a zero edge, which normalizes to NaN, so NaN counts as degenerate too.
-            if ((float)Math.Abs(den) < 0.000001f || float.IsNaN(den))
+            if (Math.Abs(den) < 0.000001f || float.IsNaN(den))
             {
                 tan = Vector3.UnitX;
                 bitangent = Vector3.UnitY;
