@@ -305,7 +305,7 @@ namespace NormalMaker
             }
         }
 
-        public void SwidtchCurrentRT()
+        public void SwitchCurrentRT()
         {
             switch(currentRT)
             {
@@ -328,10 +328,10 @@ namespace NormalMaker
             // Shifts the projection by half a pixel so texel centres line up with pixel centres;
             // for a 512 by 256 target this is about 0.00098 horizontally and 0.00195 vertically.
             float moveLeft = 0.5f / _currentRenderTargetSize.X; //need to move image by half pixel left
-            float moveRight = 0.5f / _currentRenderTargetSize.Y;
+            float moveUp = 0.5f / _currentRenderTargetSize.Y;
             // The unit quad from InitBaseQuad spans -0.5 to 0.5 on both axes, so it fills the
             // whole target exactly.
-            Projection = Matrix.CreateOrthographicOffCenter(-0.5f + moveLeft, 0.5f + moveLeft, -0.5f - moveRight, 0.5f - moveRight, -0.01f, 4f);
+            Projection = Matrix.CreateOrthographicOffCenter(-0.5f + moveLeft, 0.5f + moveLeft, -0.5f - moveUp, 0.5f - moveUp, -0.01f, 4f);
 
             // Draw the quad.
             foreach (EffectPass pass in renderEffect.CurrentTechnique.Passes)

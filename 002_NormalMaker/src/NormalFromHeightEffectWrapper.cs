@@ -40,7 +40,7 @@ namespace NormalMaker
             customEffect.Parameters["intensity"].SetValue(normalIntensity);
             // Shift is measured in pixels; the shader receives the texel size separately so it can
             // turn pixels into texture coordinates.
-            customEffect.Parameters["shift"].SetValue(new Vector2(deltaPixelDistance.X, deltaPixelDistance.Y));
+            customEffect.Parameters["shift"].SetValue(deltaPixelDistance);
             // Texel size in texture coordinates, e.g. a 512 pixel wide texture gives 0.001953125.
             customEffect.Parameters["onePerWidth"].SetValue(1.0f / srcTexture.Width);
             customEffect.Parameters["onePerHeight"].SetValue(1.0f / srcTexture.Height);
